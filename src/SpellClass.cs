@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Spell data holder with no members.
+/// </summary>
+public class SpellClass {
+	
+}
