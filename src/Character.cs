@@ -43,7 +43,7 @@ public class Character
 	int totalNormalDefense;
 	
 	
-	public Character(int newId = -1, CharacterType newType = CharacterType.civilian) {
+	public Character(int newId = -1, CharacterType newType = CharacterType.villager) {
 		id = newId;
 		myName = "Character";
 		myType = newType;
@@ -120,7 +120,7 @@ public class Character
 	
 	void MakeCharacter(CharacterType newType) {
 		
-		if (newType == CharacterType.civilian) {
+		if (newType == CharacterType.villager) {
 			myName = "Villager";
 			level = 1;
 			hp = 10;
@@ -517,7 +517,7 @@ public class Character
 		string tempStr = String.Empty;
 		if (myType == CharacterType.hero1) {
 			tempStr = "Hero " + id;
-		} else if (myType == CharacterType.civilian) {
+		} else if (myType == CharacterType.villager) {
 			tempStr = "Villager " + id;
 		} else if (myType == CharacterType.warrior) {
 			tempStr = "Warrior " + id;
@@ -681,7 +681,7 @@ public class Character
 	public void RemoveNpcWeaponEquipped() {
 		// Only civilians swap their weapon in and out of the inventory; other types are left
 		// unchanged.
-		if (myType == CharacterType.civilian) {
+		if (myType == CharacterType.villager) {
 			GameItem tempItem = GetWeaponEquipped();
 			if (tempItem.GetItemID() != 0) {
 				PutItemInInventory(tempItem);
@@ -690,7 +690,7 @@ public class Character
 	}
 	
 	public void EquipNpcWeaponFromInventory() {
-		if (myType == CharacterType.civilian) {
+		if (myType == CharacterType.villager) {
 			GameItem tempItem = GetWeaponInventory();
 			if (tempItem.GetItemID() != 0) {
 				PutItemInEquipped(tempItem);
