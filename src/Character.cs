@@ -693,7 +693,7 @@ public class Character
 		if (myType == CharacterType.villager) {
 			GameItem tempItem = GetWeaponInventory();
 			if (tempItem.GetItemID() != 0) {
-				PutItemInEquipped(tempItem);
+				PutItemInEquipped(tempItem, true);
 			}
 		}
 	}

@@ -753,21 +753,21 @@ public class CharacterControl : MonoBehaviour {
 	int msgNr = 6; //DONT USE
 		if(msgType == 0){//UPDATE NPC STATE
 			if(cState == NPCState.following){
-			// Integer Range has an exclusive upper bound, so each pair gives only its lower index,
-			// for example 11 for following. Combat gives 15 or 16. Combat lines are never shown.
-			msgNr = UnityEngine.Random.Range(11,12);
+			// Integer Range excludes its upper bound, so each pair's bound is one past its second line:
+			// 11 or 12 for following. Combat gives 15 or 16. Combat lines are never shown.
+			msgNr = UnityEngine.Random.Range(11,13);
 			}else if(cState == NPCState.gatheringFood_Fruit){
-			msgNr = UnityEngine.Random.Range(13,14);
+			msgNr = UnityEngine.Random.Range(13,15);
 			}else if(cState == NPCState.gatheringOre){
-			msgNr = UnityEngine.Random.Range(13,14);
+			msgNr = UnityEngine.Random.Range(13,15);
 			}else if(cState == NPCState.guarding){
-			msgNr = UnityEngine.Random.Range(7,8);
+			msgNr = UnityEngine.Random.Range(7,9);
 			}else if(cState == NPCState.idle){
-			msgNr = UnityEngine.Random.Range(5,6);
+			msgNr = UnityEngine.Random.Range(5,7);
 			}else if(cState == NPCState.inCombat){
 			msgNr = UnityEngine.Random.Range(15,17);
 			}else if(cState == NPCState.inPatrol){
-			msgNr = UnityEngine.Random.Range(9,10);
+			msgNr = UnityEngine.Random.Range(9,11);
 			}
 		}
 		// Combat calls return before showing text, so only order confirmations are spoken.
@@ -1110,7 +1110,7 @@ public class CharacterControl : MonoBehaviour {
 	if(cAttackRating <= 0 && attackAnimTime <= 0){
 		if(myCharClass.GetCharType() == CharacterType.archer){
 			RaycastHit hit;
-	        	if (Physics.Raycast(transform.position, Vector3.forward, out hit,100)){
+	        	if (Physics.Raycast(transform.position, transform.TransformDirection(Vector3.forward), out hit,100)){
 				attackSent = true;
 				// The pause before the next shot is the base delay plus a random 0 to 1.5 s, so
 				// archers in a group do not fire in step.

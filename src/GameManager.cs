@@ -63,8 +63,7 @@ public class GameManager : MonoBehaviour {
 	public void SaveConfigs(){
 		PlayerPrefs.SetInt("firstPlay", 1);
 		PlayerPrefs.SetInt("language", language);
-		// Resolution is always saved as 1, whatever the field holds.
-		PlayerPrefs.SetInt("resolution", 1);
+		PlayerPrefs.SetInt("resolution", resolution);
 		PlayerPrefs.SetInt("specialCamFx", specialCamFx);
 	}
 	
