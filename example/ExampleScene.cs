@@ -16,7 +16,6 @@ public static class ExampleScene {
 		GameObject fade = Loop.Prefab("FadeIn");
 		fade.AddComponent<FadeFx>();
 		manager.fadeInFx = fade;
-		manager.fadeOutFx = fade;
 
 		GameObject ss = new GameObject("SceneSounds");
 		ss.AddComponent<AudioSource>();

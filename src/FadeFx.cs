@@ -1,30 +1,22 @@
 using UnityEngine;
 
 /// <summary>
-/// Full-screen fade: fadeOut clears the screen over fadeTime, fadeIn darkens it; with auto-kill it
-/// removes itself when the fade ends.
+/// Full-screen cover that fades out over fadeTime once told to; with auto-kill it removes itself
+/// when the fade ends.
 /// </summary>
 public class FadeFx : MonoBehaviour {
 
 	public GUISkin gui1;
-	public FadeType fadeType = FadeType.fadeIn;
 	public float fadeTime = 2;
+	private FadeType fadeType = FadeType.fadeIn;
 	private float alpha = 1;
-	private bool fading = false;
 	private bool autoKill = false;
 	
 	void Update () {
-		if(fading){
-			if(fadeType == FadeType.fadeOut){
-				alpha -= Time.deltaTime / fadeTime;
-			}else{
-				alpha += Time.deltaTime / fadeTime;
-			}
-			if(alpha <= 0 || alpha >= 1){
-				fading = false;
-				if(autoKill){
-					Destroy(gameObject);
-				}
+		if(fadeType == FadeType.fadeOut){
+			alpha -= Time.deltaTime / fadeTime;
+			if(alpha <= 0 && autoKill){
+				Destroy(gameObject);
 			}
 		}
 	}
@@ -40,7 +32,5 @@ public class FadeFx : MonoBehaviour {
 	}
 	public void CallFadeOut(){
 		fadeType = FadeType.fadeOut;
-		alpha = 1;
-		fading = true;
 	}
 }

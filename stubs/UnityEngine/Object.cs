@@ -74,10 +74,10 @@ namespace UnityEngine {
 				if(v is Object){
 					Object mapped;
 					f.SetValue(to, map.TryGetValue((Object)v, out mapped) ? mapped : v);
-				}else if(v is Array && typeof(Object).IsAssignableFrom(f.FieldType.GetElementType())){
+				}else if(v is Array){
 					Array arr = (Array)((Array)v).Clone();
 					for(int i = 0; i < arr.Length; i++){
-						Object o = (Object)arr.GetValue(i);
+						Object o = arr.GetValue(i) as Object;
 						Object mapped;
 						if((object)o != null && map.TryGetValue(o, out mapped)){
 							arr.SetValue(mapped, i);
