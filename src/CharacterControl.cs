@@ -357,6 +357,10 @@ public class CharacterControl : MonoBehaviour {
 		// Backspace destroys any non-hero character that is under control.
 		if(iHero == false && iControl == true){
 			if(Input.GetKeyDown(KeyCode.Backspace)){
+			GameManager.instance.myGamePlayer.RemoveNpcCharacter(myCharClass);
+			Destroy(myDestination.gameObject);
+			Destroy(myPatrolPoint1.gameObject);
+			Destroy(myPatrolPoint2.gameObject);
 			KillMe();	
 			}
 		}
@@ -1241,7 +1245,7 @@ public class CharacterControl : MonoBehaviour {
 	PlaySound(2,1);
 	}
 	private void Combat_CheckDeath(){
-		if(myCharClass.GetHP() <= 0){
+		if(!dead && myCharClass.GetHP() <= 0){
 		// Random.Range with ints excludes the upper bound, so with three entries only indexes 0
 		// and 1 can be drawn.
 		int deadAnimId = UnityEngine.Random.Range(0,anim_deads.Length-1);

@@ -21,6 +21,16 @@ public class SlipTests : SceneTest {
 	}
 
 	[Fact]
+	public void AnArrowLandingOnABanditAlreadyDeadKillsItNoMore(){
+		CharacterControl bandit = Char("Bandit 0");
+		Run("equip 4", "goto Bandit 0 0 22", "frames 120", "input Mouse0 1", "frames 1", "input Mouse0 0", "frames 16");
+		bandit.Combat_ReceiveHitByCharacter(Char("Warrior 1"), 100);
+		Run("frames 30");
+		Assert.Equal(0, hero.GetMyCharClass().GetXP());
+		Assert.Equal(1, Object.FindObjectsOfType<Transform>().Count(t => t.name == "BloodPool2(Clone)"));
+	}
+
+	[Fact]
 	public void AChangedResolutionIsKeptForTheNextRun(){
 		GameManager.instance.resolution = 2;
 		GameManager.instance.SaveConfigs();
