@@ -8,9 +8,6 @@ public class JobTests : SceneTest {
 	static string[] Texts(){
 		return Object.FindObjectsOfType<TextMesh>().Select(t => t.text).ToArray();
 	}
-	static int Count(string name){
-		return Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
-	}
 	static int Food(){
 		return GameManager.instance.myGamePlayer.GetResourceType((int)Resource_Type.food);
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -22,6 +23,9 @@ public abstract class SceneTest {
 	}
 	protected static CharacterControl Char(string name){
 		return GameObject.Find(name).GetComponent<CharacterControl>();
+	}
+	protected static int Count(string name){
+		return UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
 	}
 	protected static void Run(params string[] lines){
 		foreach(string line in lines){

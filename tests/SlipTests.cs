@@ -27,7 +27,7 @@ public class SlipTests : SceneTest {
 		bandit.Combat_ReceiveHitByCharacter(Char("Warrior 1"), 100);
 		Run("frames 30");
 		Assert.Equal(0, hero.GetMyCharClass().GetXP());
-		Assert.Equal(1, Object.FindObjectsOfType<Transform>().Count(t => t.name == "BloodPool2(Clone)"));
+		Assert.Equal(1, Count("BloodPool2(Clone)"));
 	}
 
 	[Fact]
