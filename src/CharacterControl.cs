@@ -112,7 +112,7 @@ public class CharacterControl : MonoBehaviour {
 	
 	string anim_walkingWithRes = "sack_carry";
 	
-	string anim_combatIdleUnamerd = "w_idle1";
+	string anim_combatIdleUnarmed = "w_idle1";
 	string anim_combatIdleBow = "w_idle2";
 	string anim_unarmedAtk = "w_attack-1";
 	string anim_bowAtk = "w_bow_action"; 

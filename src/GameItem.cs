@@ -10,7 +10,7 @@ public class GameItem {
 	private int goldValue = 0;
 	private int damage = 0;
 	private int defense = 0;
-	private int weigth = 0;
+	private int weight = 0;
 	private ItemType itemType;
 	private WeaponType weaponType;
 	private WeaponSize weaponSize;
@@ -29,7 +29,7 @@ public class GameItem {
 		goldValue = 0;
 		damage = 0;
 		defense = 0;
-		weigth = 0;
+		weight = 0;
 		itemBodyPosition = ItemBodyPosition.none;
 		weaponType = WeaponType.none;
 		armorType = ArmorType.none;
@@ -60,7 +60,7 @@ public class GameItem {
 			nameItem = "Worker Hammer";
 			goldValue = 5;
 			damage = 4;
-			weigth = 2;
+			weight = 2;
 			weaponType = WeaponType.sword;
 			weaponSize = WeaponSize.shortWeapon;
 			itemBodyPosition = ItemBodyPosition.armRight;
@@ -72,7 +72,7 @@ public class GameItem {
 			nameItem = "Long Sword";
 			goldValue = 20;
 			damage = 16;
-			weigth = 2;
+			weight = 2;
 			weaponType = WeaponType.sword;
 			weaponSize = WeaponSize.longWeapon;
 			itemBodyPosition = ItemBodyPosition.armRight;
@@ -84,7 +84,7 @@ public class GameItem {
 			nameItem = "Short Bow";
 			goldValue = 15;
 			damage = 6;
-			weigth = 2;
+			weight = 2;
 			weaponType = WeaponType.bow;
 			weaponSize = WeaponSize.longWeapon;
 			itemBodyPosition = ItemBodyPosition.armLeft;
@@ -107,7 +107,7 @@ public class GameItem {
 				nameItem = "Light Armor";
 				goldValue = 10;
 				defense = 3;
-				weigth = 2;
+				weight = 2;
 				armorType = aType;
 				itemBodyPosition = ItemBodyPosition.body;
 				iconTexture = "Icons/Armor_Body/torso020";
@@ -120,7 +120,7 @@ public class GameItem {
 				nameItem = "Light Shield";
 				goldValue = 6;
 				defense = 1;
-				weigth = 1;
+				weight = 1;
 				armorType = aType;
 				itemBodyPosition = ItemBodyPosition.armLeft;
 				iconTexture = "Icons/Shields/shield02";
@@ -128,7 +128,7 @@ public class GameItem {
 				nameItem = "Light Iron Shield";
 				goldValue = 10;
 				defense = 2;
-				weigth = 1;
+				weight = 1;
 				armorType = aType;
 				itemBodyPosition = ItemBodyPosition.armLeft;
 				iconTexture = "Icons/Shields/shield01";

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class SkillClass {
 	private int id = 0;
-	private string nameSKill = "";
+	private string nameSkill = "";
 	private SkillType skillType;
 	private string iconTexture = "";
 	private int level = 0;
