@@ -141,12 +141,12 @@ public class Character
 			costsToHire = new GameResources(0,0,0,0);
 			dailyCosts = new GameResources(0,0,0,0);
 			
-			costsToHire.GiveResourceQtd(50, 0);
-			// Each hire cost adds an amount to a resource index; these types also take 1 of
-			// resource 4.
-			costsToHire.GiveResourceQtd(1, 4);
+			costsToHire.GiveResourceQtd(50, (int)Resource_Type.food);
+			// Each hire cost adds an amount to a resource slot; these types also take 1 of
+			// the beds.
+			costsToHire.GiveResourceQtd(1, (int)Resource_Type.beds);
 			
-			dailyCosts.GiveResourceQtd(3, 0);
+			dailyCosts.GiveResourceQtd(3, (int)Resource_Type.food);
 		} else if (newType == CharacterType.warrior) {
 			myName = "Warrior";
 			level = 1;
@@ -171,12 +171,12 @@ public class Character
 			//costs to hire:
 			costsToHire = new GameResources(0,0,0,0);
 			dailyCosts = new GameResources(0,0,0,0);
-			costsToHire.GiveResourceQtd(100, 0);
-			costsToHire.GiveResourceQtd(40, 2);
-			costsToHire.GiveResourceQtd(1, 4);
+			costsToHire.GiveResourceQtd(100, (int)Resource_Type.food);
+			costsToHire.GiveResourceQtd(40, (int)Resource_Type.gold);
+			costsToHire.GiveResourceQtd(1, (int)Resource_Type.beds);
 			
-			dailyCosts.GiveResourceQtd(6, 0);
-			dailyCosts.GiveResourceQtd(1, 2);
+			dailyCosts.GiveResourceQtd(6, (int)Resource_Type.food);
+			dailyCosts.GiveResourceQtd(1, (int)Resource_Type.gold);
 		} else if (newType == CharacterType.archer) {
 			myName = "Archer";
 			level = 1;
@@ -199,12 +199,12 @@ public class Character
 			//costs to hire: 
 			costsToHire = new GameResources(0,0,0,0);
 			dailyCosts = new GameResources(0,0,0,0);
-			costsToHire.GiveResourceQtd(100, 0);
-			costsToHire.GiveResourceQtd(60, 2);
-			costsToHire.GiveResourceQtd(1, 4);
+			costsToHire.GiveResourceQtd(100, (int)Resource_Type.food);
+			costsToHire.GiveResourceQtd(60, (int)Resource_Type.gold);
+			costsToHire.GiveResourceQtd(1, (int)Resource_Type.beds);
 			
-			dailyCosts.GiveResourceQtd(6, 0);
-			dailyCosts.GiveResourceQtd(2, 2);
+			dailyCosts.GiveResourceQtd(6, (int)Resource_Type.food);
+			dailyCosts.GiveResourceQtd(2, (int)Resource_Type.gold);
 		} else if (newType == CharacterType.knight) {
 			myName = "Knight";
 			level = 1;
@@ -229,12 +229,12 @@ public class Character
 			//costs to hire: 
 			costsToHire = new GameResources(0,0,0,0);
 			dailyCosts = new GameResources(0,0,0,0);
-			costsToHire.GiveResourceQtd(300, 0);
-			costsToHire.GiveResourceQtd(100, 2);
-			costsToHire.GiveResourceQtd(1, 4);
+			costsToHire.GiveResourceQtd(300, (int)Resource_Type.food);
+			costsToHire.GiveResourceQtd(100, (int)Resource_Type.gold);
+			costsToHire.GiveResourceQtd(1, (int)Resource_Type.beds);
 			
-			dailyCosts.GiveResourceQtd(9, 0);
-			dailyCosts.GiveResourceQtd(4, 2);
+			dailyCosts.GiveResourceQtd(9, (int)Resource_Type.food);
+			dailyCosts.GiveResourceQtd(4, (int)Resource_Type.gold);
 		} else if (newType == CharacterType.hero1) {
 			myName = "Hero";
 			level = 1;
@@ -272,9 +272,9 @@ public class Character
 			//costs to hire: 
 			costsToHire = new GameResources(0,0,0,0);
 			dailyCosts = new GameResources(0,0,0,0);
-			costsToHire.GiveResourceQtd(500, 0);
-			costsToHire.GiveResourceQtd(1, 4);
-			costsToHire.GiveResourceQtd(500, 2);
+			costsToHire.GiveResourceQtd(500, (int)Resource_Type.food);
+			costsToHire.GiveResourceQtd(1, (int)Resource_Type.beds);
+			costsToHire.GiveResourceQtd(500, (int)Resource_Type.gold);
 		} else if (newType == CharacterType.monster) {
 			myName = "Bandit";
 			level = 1;

@@ -654,7 +654,7 @@ public class CharacterControl : MonoBehaviour {
 					// name "Resource_" plus its index in the list. Since lastDist starts at 9999
 					// and the loop breaks, this is the first match, not the nearest one.
 					foreach(MapResource mr in SceneManager.instance.GetMapResources()){
-					if(mr.GetResources(0) > 0){
+					if(mr.GetResources((int)Resource_Type.food) > 0){
 					GameObject tmpRes = GameObject.Find("Resource_"+cId);
 					float tmpDist = Vector3.Distance(transform.position,tmpRes.transform.position);
 					if(tmpDist < lastDist){
@@ -675,14 +675,14 @@ public class CharacterControl : MonoBehaviour {
 					GameManager.instance.myGamePlayer.GiveResources(resourceGathered);
 					SceneFx.instance.CreateResourceGatherTextFx(transform.position,"+"+maxGathering.ToString()+texts[0]);
 					resourceGathered = new GameResources(0,0,0,0);
-					}else if(resourceGathered.GetResources(0) < maxGathering){
+					}else if(resourceGathered.GetResources((int)Resource_Type.food) < maxGathering){
 					EnableNpcJobsItems(1);
 					gatheringFoodFruit = true;
 					fullOfResource = false;
 					currentTimeToNextRes += Time.deltaTime;
 						if(currentTimeToNextRes >= timeToGatherNextResource){
 						currentTimeToNextRes = 0;
-						resourceGathered.GiveResourceQtd(resourceQtyGather,0);
+						resourceGathered.GiveResourceQtd(resourceQtyGather,(int)Resource_Type.food);
 						}
 					}else{
 					gatheringFoodFruit = true;
