@@ -862,9 +862,9 @@ public class CharacterControl : MonoBehaviour {
 	
 	public void CheckStep(int side){ //0 - ambos / 1 - esquerda / 2 - direita
 		if(side != 0){
-			// Picks sound type 0 or 1 at random for a single footstep. Side 0 means a landing,
+			// Picks grass1 or grass2 at random for a single footstep. Side 0 means a landing,
 			// which plays the jump-end sound and dust.
-			int cId = UnityEngine.Random.Range(0,2);
+			int cId = UnityEngine.Random.Range((int)SoundType.grass1,(int)SoundType.grass3);
 			audio.volume = 0.2f;
 			SoundType st = (SoundType)cId;
 			if(audio.clip != SceneSounds.instance.GetSound(st)){
@@ -1263,8 +1263,8 @@ public class CharacterControl : MonoBehaviour {
 		
 		Invoke("KillMe",timeToRemove3DBody);
 		lastHitByCharacter.ReceiveXP(myCharClass.GetXPGiver());
-		// The upper bound is exclusive, so one of sound types 17 or 18 is picked.
-		int cId = UnityEngine.Random.Range(17,19);
+		// The upper bound is exclusive, so humanDeath1 or humanDeath2 is picked.
+		int cId = UnityEngine.Random.Range((int)SoundType.humanDeath1,(int)SoundType.humanDeath3);
 		audio.clip = SceneSounds.instance.GetSound((SoundType)cId);
 		audio.volume = 1.0f;
 		audio.Play();
@@ -1352,8 +1352,8 @@ public class CharacterControl : MonoBehaviour {
 		SceneFx.instance.CreateBloodFx(transform.position);
 		SceneFx.instance.CreateHitFx(transform.position);
 		SceneFx.instance.CreateHitTextFx(transform.position,finalDamage.ToString());
-		// Picks sound type 8 or 9; the upper bound is exclusive.
-		int cId = UnityEngine.Random.Range(8,10);
+		// Picks voiceImpact1 or voiceImpact2; the upper bound is exclusive.
+		int cId = UnityEngine.Random.Range((int)SoundType.voiceImpact1,(int)SoundType.voiceImpact3);
 		audio.clip = SceneSounds.instance.GetSound((SoundType)cId);
 		audio.Play();
 		Combat_CheckDeath();
