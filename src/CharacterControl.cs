@@ -599,7 +599,7 @@ public class CharacterControl : MonoBehaviour {
 			float largura = 0.13f;
 			lifeRenderer.renderer.enabled = true;
 			// Bar width scales with HP over max HP, up to 0.13. Example: 30/60 HP gives 0.065.
-			life3dSize = (float)myCharClass.GetHP()/(float)myCharClass.GetMaxHP()*largura;
+			life3dSize = (float)myCharClass.GetHP()/myCharClass.GetMaxHP()*largura;
 			lifeRenderer.localScale = new Vector3(life3dSize,lifeRenderer.localScale.y,lifeRenderer.localScale.z);
 		}else{
 			lifeRenderer.renderer.enabled = false;
