@@ -1123,8 +1123,7 @@ public class CharacterControl : MonoBehaviour {
 				Combat_CallAttackAnimation();
 				}else{
 				// With nothing hit straight ahead, the archer's attack range is halved and the
-				// archer moves in closer next frame. The range is never restored in the code
-				// shown.
+				// archer moves in closer next frame. The range is never restored.
 				distanceForArchers /= 2;
 				}
 		}else{

@@ -6,7 +6,7 @@ using UnityEngine;
 public class SceneCam : MonoBehaviour {
 
 	/// <summary>
-	/// Starts false; as shown, only the characterCam branch runs while characterCam is true.
+	/// Starts false; only the characterCam branch runs while characterCam is true.
 	/// </summary>
 	private bool cutSceneCam;
 	public Transform target;
