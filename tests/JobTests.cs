@@ -5,9 +5,6 @@ using Xunit;
 //One test a job of the scene, through the project's own classes as the example joins them
 public class JobTests : SceneTest {
 
-	static string[] Texts(){
-		return Object.FindObjectsOfType<TextMesh>().Select(t => t.text).ToArray();
-	}
 	static int Food(){
 		return GameManager.instance.myGamePlayer.GetResourceType((int)Resource_Type.food);
 	}

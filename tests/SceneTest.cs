@@ -27,6 +27,10 @@ public abstract class SceneTest {
 	protected static int Count(string name){
 		return UnityEngine.Object.FindObjectsOfType<Transform>().Count(t => t.name == name);
 	}
+	//The floating texts in the scene
+	protected static string[] Texts(){
+		return UnityEngine.Object.FindObjectsOfType<TextMesh>().Select(t => t.text).ToArray();
+	}
 	protected static void Run(params string[] lines){
 		foreach(string line in lines){
 			Assert.Equal("", Commands.Run(line));

@@ -45,7 +45,7 @@ public class SlipTests : SceneTest {
 				Run("order Villager 0 " + order, "frames 1");
 			}
 		}
-		string[] said = Object.FindObjectsOfType<TextMesh>().Select(t => t.text).ToArray();
+		string[] said = Texts();
 		string[] lines = {"Stoping here, sir!", "Yes, my Lord!", "Guarding with my life, sir!", "Enemies will not pass, my Lord!", "Patrolling set, sir!", "Patrolling as you command, my Lord!", "You take the lead, sir!", "Following you, my Lord!", "I'm going, sir!", "Alright, my Lord!"};
 		Assert.Empty(lines.Except(said));
 	}
